@@ -61,6 +61,9 @@ public class HangGlider : MonoBehaviour {
     }
 
     public void SetCurrentCourse(GameObject course) {
+        // A new course starts perched: a glider still flying from the last ring stops here.
+        FreezeMovement();
+        isFlying = false;
         curCourse = course;
         curCourse.GetComponent<HangGliderCourse>().DisplayScore();
     }

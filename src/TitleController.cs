@@ -66,6 +66,13 @@ public class TitleController : MonoBehaviour {
 		//init our previous menu options stack
 		previousMenuOptions = new List<int>();
 
+		//read and show our top scores
+		dateToday = GlobalSettingsController.GetScoreTodayKey();
+		topScoreToday = PlayerPrefs.GetInt(dateToday, DEFAULT_TODAY_TOP_SCORE);
+		topScoreAllTime = PlayerPrefs.GetInt(GlobalSettingsController.SCORE_ALL_TIME_KEY, DEFAULT_ALL_TIME_TOP_SCORE);
+		topScoreTodayText.text = SCORE_TODAY_STRING + topScoreToday;
+		topScoreAllTimeText.text = SCORE_ALL_TIME_STRING + topScoreAllTime;
+
 		//show title page
 		ShowMenuPage(menuPage.title);
 	}

@@ -5,6 +5,8 @@ public class UIHighDive : MonoBehaviour {
     public TextMesh outOfBoundsBackground;
 
     public void DisplayOutOfBounds () {
+        outOfBounds.text = "Out of Bounds";
+        outOfBoundsBackground.text = "Out of Bounds";
     }
 
     /// <summary>
