@@ -54,9 +54,9 @@ public static class Levels {
         power.maxPower = Make("Max Power", mode, 5, 5, 0);
         cannon.powerSlider = slider;
 
-        cannon.targets = new GameObject[] { Make("Target 1", mode, 0, 2, 100), Make("Target 2", mode, 0, 0, 130) };
+        cannon.targets = new GameObject[] { Make("Target 1", mode, 0, 2, 100), Make("Target 2", mode, 0, -4, 130) };
         foreach (GameObject target in cannon.targets) {
-            Box(target, "Target", false, new Vector3(20, 20, 4));
+            Box(target, "Target", false, new Vector3(20, 10, 4));
         }
         Box(Make("Scene Bounds", mode, 0, 0, 100), "Scene Bounds", true, new Vector3(300, 240, 400));
 
