@@ -28,10 +28,6 @@ namespace UnityEngine {
         public static float Distance(Vector3 a, Vector3 b) {
             return (a - b).magnitude;
         }
-
-        public override string ToString() {
-            return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
-        }
     }
 
     public struct Quaternion {

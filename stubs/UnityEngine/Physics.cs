@@ -83,7 +83,7 @@ namespace UnityEngine {
     }
 
     public static class Physics {
-        public const float gravity = 9.81f;
+        const float GRAVITY = 9.81f;
 
         public static bool Raycast(Ray ray, out RaycastHit hit) {
             hit = new RaycastHit { distance = float.MaxValue };
@@ -110,7 +110,7 @@ namespace UnityEngine {
                     continue;
                 }
                 if (body.useGravity) {
-                    body.velocity.y -= gravity * dt;
+                    body.velocity.y -= GRAVITY * dt;
                 }
                 body.transform.position = body.transform.position + body.velocity * dt;
                 List<Collider> inside = ActiveColliders().OfType<BoxCollider>().Where(b => b.gameObject != body.gameObject && b.Contains(body.transform.position)).ToList<Collider>();
