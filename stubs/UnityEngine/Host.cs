@@ -83,6 +83,11 @@ namespace UnityEngine {
             }
         }
 
+        // The components of one kind on the objects that are active now.
+        internal static List<T> Active<T>() where T : Component {
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+        }
+
         static List<MonoBehaviour> Behaviours() {
             return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         }

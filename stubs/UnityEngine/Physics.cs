@@ -73,7 +73,7 @@ namespace UnityEngine {
 
     public class Camera : Behaviour {
         public static Camera main {
-            get { return Host.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+            get { return Host.Active<Camera>().FirstOrDefault(c => c.enabled); }
         }
 
         // A screen point lies one to one on the camera's own x and y; the ray runs along its forward.
@@ -87,7 +87,7 @@ namespace UnityEngine {
 
         public static bool Raycast(Ray ray, out RaycastHit hit) {
             hit = new RaycastHit { distance = float.MaxValue };
-            foreach (BoxCollider box in ActiveColliders().OfType<BoxCollider>()) {
+            foreach (BoxCollider box in Host.Active<BoxCollider>()) {
                 float distance = box.Cast(ray);
                 if (distance >= 0 && distance < hit.distance) {
                     hit.collider = box;
@@ -97,14 +97,10 @@ namespace UnityEngine {
             return hit.collider != null;
         }
 
-        internal static IEnumerable<Collider> ActiveColliders() {
-            return Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
-        }
-
         // Moves each free body by its velocity, then sends the messages of the boxes it entered or left.
         internal static void Step() {
             float dt = Time.deltaTime;
-            foreach (Rigidbody body in Host.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null).ToList()) {
+            foreach (Rigidbody body in Host.Active<Rigidbody>()) {
                 if (body.isKinematic) {
                     body.velocity = Vector3.zero;
                     continue;
@@ -113,7 +109,7 @@ namespace UnityEngine {
                     body.velocity.y -= GRAVITY * dt;
                 }
                 body.transform.position = body.transform.position + body.velocity * dt;
-                List<Collider> inside = ActiveColliders().OfType<BoxCollider>().Where(b => b.gameObject != body.gameObject && b.Contains(body.transform.position)).ToList<Collider>();
+                List<Collider> inside = Host.Active<BoxCollider>().Where(b => b.gameObject != body.gameObject && b.Contains(body.transform.position)).ToList<Collider>();
                 foreach (Collider c in inside.Except(body.touching)) {
                     if (c.isTrigger) {
                         Host.SendToAll(body.gameObject, "OnTriggerEnter", c);
