@@ -52,7 +52,7 @@ public class GameControllerCannon : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Fire locks the cannon, fires it with the gauge's power, or after a round moves to the next target.
-        if (Input.GetButtonDown("Fire")) {
+        if (Input.GetButtonDown("Fire") && gameController.GetComponent<GameModeController>().GetGamePlayEnabled()) {
             switch (state) {
                 case GameControllerCannon.State.targetting :
                     Messenger.Broadcast("LockCannon");

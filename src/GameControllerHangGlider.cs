@@ -51,7 +51,7 @@ public class GameControllerHangGlider : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Fire launches from the perch, or after a crash or finish moves to the next course.
-        if (Input.GetButtonDown("Fire")) {
+        if (Input.GetButtonDown("Fire") && gameController.GetComponent<GameModeController>().GetGamePlayEnabled()) {
             switch (state) {
                 case GameControllerHangGlider.State.perched :
                     Messenger.Broadcast("LaunchGlider");

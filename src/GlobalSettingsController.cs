@@ -12,6 +12,10 @@ public class GlobalSettingsController {
     //stays noSelection until the title picks an event
     public static gameEventType selectedEventType = gameEventType.noSelection;
 
+    //the stage and difficulty picked on the title
+    public static gameStage selectedStage;
+    public static gameDifficulty selectedDifficulty;
+
     //storage key of the all time top score
     public const string SCORE_ALL_TIME_KEY = "score_all_time";
 

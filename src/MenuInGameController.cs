@@ -166,6 +166,8 @@ public class MenuInGameController : MonoBehaviour {
             if (previousMenuOptions.Count > 0) {
                 selectedMenuOption = previousMenuOptions[previousMenuOptions.Count-1];
                 RemoveMenuItemFromStack();
+            } else {
+                selectedMenuOption = defaultMenuOption;
             }
         } else {
             selectedMenuOption = defaultMenuOption;

@@ -78,10 +78,10 @@ public class Projectile : MonoBehaviour {
         rigidbody.useGravity = true;
         rigidbody.AddRelativeForce(Vector3.forward * cannonForce);
 
-        // Mouse steering starts from the launch heading so the first frame does not snap the
-        // rotation.
+        // Mouse steering starts from the launch heading and pitch so the first frame does not snap
+        // the rotation.
         _x = transform.eulerAngles.y;
-        _y = 0;
+        _y = -((transform.eulerAngles.x + 180.0f) % 360.0f - 180.0f);
 
         isFlying = true;
     }

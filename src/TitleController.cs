@@ -298,7 +298,7 @@ public class TitleController : MonoBehaviour {
 				}
 				
 				//set the global
-				GlobalSettingsController.selectedEventType = selectedEvent;
+				GlobalSettingsController.selectedStage = selectedStage;
 				
 				break;
 			
@@ -344,7 +344,7 @@ public class TitleController : MonoBehaviour {
 				}
 				
 				//set the global
-				GlobalSettingsController.selectedEventType = selectedEvent;
+				GlobalSettingsController.selectedDifficulty = selectedDifficulty;
 				
 				break;
 			

@@ -39,8 +39,10 @@ public class GameTests {
         Assert.Equal(3, Selected());
         Play("Direction Down|Fire");
         Assert.Equal(2, Selected());
-        Play("Fire|Fire|Fire|wait 2");
+        Play("Fire|Direction Down|Fire|Direction Up|Direction Up|Fire|wait 2");
         Assert.Equal("Network Traveler", Host.loadedLevel);
+        Assert.Equal(GlobalSettingsController.gameStage.blackstrap, GlobalSettingsController.selectedStage);
+        Assert.Equal(GlobalSettingsController.gameDifficulty.hard, GlobalSettingsController.selectedDifficulty);
         Assert.NotNull(GameObject.Find("Hang Glider"));
         Assert.Null(GameObject.Find("Cannon"));
         Assert.Null(GameObject.Find("High Dive"));
@@ -64,7 +66,7 @@ public class GameTests {
         Assert.Equal("Headset Camera", Camera.main.name);
         Play("Direction Up|Fire|Direction Up|" + HIGH_DIVE);
         Assert.Equal("Headset Camera", Camera.main.name);
-        Play("Menu Toggle||Fire|Direction Down|Fire");
+        Play("Menu Toggle||Fire|Fire");
         Assert.Equal("Plain Camera", Camera.main.name);
     }
 
@@ -83,7 +85,8 @@ public class GameTests {
 
     [Fact]
     public void CannonShotSticksToTheTargetAndScores() {
-        Start(CANNON + "|Fire|wait 25|Fire|wait 150");
+        // Fire in the in-game menu must not lock the cannon behind it.
+        Start(CANNON + "|Menu Toggle||Fire|Menu Toggle|Fire|wait 25|Fire|wait 150");
         Assert.Equal("Target 1", GameObject.Find("Projectile").transform.parent.name);
         Assert.Equal("Distance: 2.3m\nPoints this round: 98", Shown("Distance"));
         Assert.Equal("Total Score: 98 points", Shown("Score"));
@@ -119,7 +122,9 @@ public class GameTests {
 
     [Fact]
     public void HangGliderCountsRingsMovesOnLeavesTheBoundsAndEnds() {
-        Start(HANG_GLIDER + "|Fire|wait 60");
+        Start(HANG_GLIDER + "|Menu Toggle||Fire|Menu Toggle");
+        Assert.Equal(GameControllerHangGlider.State.perched, GameControllerHangGlider.state);
+        Play("Fire|wait 60");
         Assert.Equal("Rings: 1/2", Shown("Rings"));
         Play("wait 60");
         Assert.Equal("Rings: 0/2", Shown("Rings"));
